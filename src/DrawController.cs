@@ -1,0 +1,16 @@
+using UnityEngine;
+using Hiramon;
+
+
+
+public class DrawController : MonoBehaviour {
+	public GUIText drawSymbolText;
+	
+	void Start () {
+	
+	}
+	void Update () {
+	
+	}
+	
+}

@@ -1,0 +1,5 @@
+public enum TextConstraint
+{
+    None = 0,
+    Numbers = 1
+}
