@@ -13,7 +13,7 @@ public class Introduction : MonoBehaviour {
     void Start () {
         this.introCanvas.SetActive(true);
         player.GetComponent<PlayerController>().SetPlayerMovement(false);
-        SoundController.Instance.PlaySoundByIndex((int) SoundController.Sound.INSTRUCTIONFINISHED);
+        SoundController.Instance.PlaySoundByIndex((int) SoundController.Sound.INTRO);
     }
     private void FadePanelColor()
     {

@@ -20,8 +20,8 @@ public class PlayerMovement : MonoBehaviour {
     }
 
     void Update() {
-        if (moving && Time.timeScale != 0 && !SoundController.Instance.IsPlayingByIndex((int) Sounds.PlayerMove)) {
-            SoundController.Instance.PlaySoundByIndex((int) Sounds.PlayerMove);
+        if (moving && Time.timeScale != 0 && !SoundController.Instance.IsPlayingByIndex((int) SoundController.Sound.FOOTSTEP)) {
+            SoundController.Instance.PlaySoundByIndex((int) SoundController.Sound.FOOTSTEP);
         }
     }
 

@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Strokes made from the recognizer's own templates, scaled to screen pixels.
+static class Strokes
+{
+    public static List<Vector2> Template(string name)
+    {
+        double[] data = new Hiramon.HiraganaData().data[name];
+        List<Vector2> points = new List<Vector2>();
+        for (int i = 0; i < data.Length; i += 2)
+        {
+            points.Add(new Vector2((float)(512 + 300 * data[i]), (float)(384 + 300 * data[i + 1])));
+        }
+        return points;
+    }
+
+    /// <summary>The host command that draws the template.</summary>
+    public static string Command(string name)
+    {
+        return "stroke " + string.Join(" ", Template(name).Select(p => ((int)p.x).ToString(CultureInfo.InvariantCulture) + " " + ((int)p.y).ToString(CultureInfo.InvariantCulture)));
+    }
+}
