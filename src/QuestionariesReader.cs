@@ -105,6 +105,11 @@ public class QuestionariesReader
 			if(reader.TokenType == JsonToken.StartObject)
 			{
 				ParseQuestion(questionary, reader);
+			}
+			
+			// End of the Questions-Array: every question has been read
+			if(reader.TokenType == JsonToken.EndArray)
+			{
 				return;
 			}
 		}
