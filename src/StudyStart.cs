@@ -34,8 +34,6 @@ public class StudyStart : MonoBehaviour {
         this.imageLearn.SetActive(false);
         this.imageFight.SetActive(false);
         this.textcnt = 0;
-
-        sceneManager.LoadIntroductionScene();
     }
     private void Update()
     {

@@ -16,6 +16,17 @@ static class Game
         Host.Start();
     }
 
+    /// <summary>Code ABC12 and the six manual pages, then on through the introduction scene into the world.</summary>
+    public static void EnterWorld()
+    {
+        Run("click NextButton", "type InputCode ABC12");
+        for (int click = 0; click < 7; click++)
+        {
+            Run("click NextButton");
+        }
+        Run("frames 3");
+    }
+
     public static void Run(params string[] lines)
     {
         foreach (string line in lines)

@@ -8,6 +8,7 @@ public class StartTests
     public void GameStartsInTheWorldAndThePlayerWalksOnceTheIntroductionIsGone()
     {
         Game.Start();
+        Game.EnterWorld();
         Game.Run("frames 40", "mouse 512 700", "press", "frames 30");
         Assert.Equal("world", Application.loadedLevelName);
         Assert.Equal(0f, Game.Object("Player").transform.position.z);
