@@ -67,8 +67,7 @@ public static class Host
                     EngineHost.RunFrames(1);
                     break;
                 case "type":
-                    string[] parts = line.Trim().Split((char[])null, 3, StringSplitOptions.RemoveEmptyEntries);
-                    Get<InputField>(parts[1]).text = parts.Length > 2 ? parts[2] : string.Empty;
+                    Get<InputField>(words[1]).text = string.Join(" ", words.Skip(2));
                     break;
                 case "click":
                     Button button = Get<Button>(words[1]);
@@ -92,7 +91,7 @@ public static class Host
                     Get<Animator>(words[1]).Play(words[2]);
                     break;
                 case "show":
-                    GameObject shown = Object(words[1]);
+                    GameObject shown = Object(string.Join(" ", words.Skip(1)));
                     Console.WriteLine("[show] " + shown.name + (shown.activeInHierarchy ? " active at " : " inactive at ") + shown.transform.position);
                     break;
                 default:
