@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using UnityEngine;
 using Xunit;
 
 public class DuelTests
@@ -54,5 +55,23 @@ public class DuelTests
         PlayerController player = Game.Object("Player").GetComponent<PlayerController>();
         Assert.Equal(SETTINGS.PLAYERMAXHEALTH, player.GetPlayerHealth());
         Assert.True(player.GetComponent<PlayerMovement>().canMove);
+    }
+
+    [Fact]
+    public void NextSymbolIsNeverTheOneJustAskedAndAnEnemyWithoutSymbolsAsksNone()
+    {
+        Game.Start();
+        FightController fight = new GameObject("Fight").AddComponent<FightController>();
+        EnemyController enemy = new GameObject("Enemy").AddComponent<EnemyController>();
+
+        Hiramon.Hiragana previous = fight.SelectRandomHiragana(null, enemy.GetEnemyHiraganas());
+        for (int pick = 0; pick < 20; pick++)
+        {
+            Hiramon.Hiragana next = fight.SelectRandomHiragana(previous, enemy.GetEnemyHiraganas());
+            Assert.NotEqual(previous.name, next.name);
+            previous = next;
+        }
+        enemy.enemyType = EnemyController.EnemyType.ANYENEMY;
+        Assert.Null(fight.SelectRandomHiragana(previous, enemy.GetEnemyHiraganas()));
     }
 }

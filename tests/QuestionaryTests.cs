@@ -16,6 +16,7 @@ public class QuestionaryTests
         Assert.Equal(new[] { "Spass", "Zeichen", "Vorwissen", "Alter" }, questions.ConvertAll(q => q.Name));
         Assert.Equal(new[] { "Ja", "Nein" }, ((SelectionQuestion)questions[2]).Answers);
         Assert.False(questions[3].Required);
+        Assert.Equal(TextConstraint.Numbers, ((TextQuestion)questions[3]).constraint);
 
         ((OrdinalQuestion)questions[0]).SelectedAnswer = 3;
         ((SelectionQuestion)questions[1]).SelectedAnswers.Add(0);
@@ -48,5 +49,19 @@ public class QuestionaryTests
         Dictionary<string, string> log = Game.Log();
         Assert.Equal(new[] { "2", "0", "1", "42" }, new[] { log["Spiel1_Spass"], log["Spiel1_Zeichen"], log["Spiel1_Vorwissen"], log["Spiel1_Alter"] });
         Assert.Equal(new[] { "5", "5", "0", "" }, new[] { log["Spiel2_Spass"], log["Spiel2_Zeichen"], log["Spiel2_Vorwissen"], log["Spiel2_Alter"] });
+    }
+
+    [Fact]
+    public void ChangedChoiceKeepsOnlyTheLastOneOnAScaleAndInASingleSelection()
+    {
+        Game.Start();
+        Questionary answered = null;
+        SceneManager.GetInstance().questionaryController.StartQuestionaryAndDo("Spiel1", questionary => answered = questionary);
+
+        Game.Run("toggle 2", "toggle 4", "toggle 12", "toggle 13", "toggle 6", "toggle 8", "frames 1", "click Button");
+
+        Assert.Equal(4, ((OrdinalQuestion)answered.Questions[0]).SelectedAnswer);
+        Assert.Equal(new[] { 0, 2 }, ((SelectionQuestion)answered.Questions[1]).SelectedAnswers);
+        Assert.Equal(new[] { 1 }, ((SelectionQuestion)answered.Questions[2]).SelectedAnswers);
     }
 }

@@ -28,4 +28,36 @@ public class SessionTests
         Game.Run("send Credits EndGame");
         Assert.True(EngineHost.QuitRequested);
     }
+
+    [Fact]
+    public void BirdsWaitWhileTheIntroductionHoldsThePlayer()
+    {
+        Game.Start();
+        Game.EnterWorld();
+        AmbientSounds birds = Game.Object("AmbientSounds").GetComponent<AmbientSounds>();
+        float counter = birds.counter;
+
+        Game.Run("frames 120");
+        Assert.Equal(counter, birds.counter);
+        Game.Run("key LeftShift+I", "frames 30");
+        Assert.True(birds.counter < counter);
+    }
+
+    [Fact]
+    public void WallsOpenStepByStepAsLessonsAndDuelsAreCounted()
+    {
+        Game.Start();
+        Game.EnterWorld();
+        WallManager walls = WallManager.Instance;
+        string[] names = { "WallLeft", "WallUp", "WallRight", "WallLast" };
+        uint[,] counts = { { 1, 0 }, { 1, 1 }, { 2, 1 }, { 2, 2 } };
+
+        for (int step = 0; step < names.Length; step++)
+        {
+            walls.lessons_learned = counts[step, 0];
+            walls.fights_fought = counts[step, 1];
+            walls.UpdateWalls();
+            Assert.Equal(names[step], Assert.Single(names, name => !Game.Object(name).activeSelf));
+        }
+    }
 }
