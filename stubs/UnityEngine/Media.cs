@@ -17,7 +17,8 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Play and PlayOneShot print "[sound] NAME VOLUME"; isPlaying stays true for the clip's length.</summary>
+    /// <summary>Play prints "[sound] NAME VOLUME" at the source's volume, PlayOneShot at the level it is given;
+    /// isPlaying stays true for the clip's length.</summary>
     public class AudioSource : Behaviour
     {
         float end = float.MinValue;

@@ -14,9 +14,7 @@ namespace UnityEngine
     [Flags]
     public enum RigidbodyConstraints
     {
-        None = 0,
         FreezePositionX = 2,
-        FreezePositionY = 4,
         FreezePositionZ = 8,
         FreezeRotationX = 16,
         FreezeRotationY = 32,

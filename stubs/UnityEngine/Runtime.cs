@@ -36,7 +36,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0,
         Return = 13,
         I = 105,
         O = 111,
@@ -176,5 +175,5 @@ namespace UnityEngine
     {
     }
 
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+    public enum TextAnchor { UpperLeft, MiddleRight }
 }
