@@ -26,10 +26,10 @@ public static class Scenes
     /// <summary>Registers the prefabs and the four scenes in build order.</summary>
     public static void Register()
     {
-        EngineHost.RegisterPrefab("Prefabs/UI/Question", () => Prefab("Question", Ui("Label", null, typeof(Text)), Ui("Toggles", null, typeof(ToggleGroup))));
-        EngineHost.RegisterPrefab("Prefabs/UI/ToggleButton", () => Prefab("ToggleButton", Ui("Answer", null, typeof(Text)), Ui("Option", null, typeof(Text)), typeof(Toggle)));
-        EngineHost.RegisterPrefab("Prefabs/UI/TextQuestion", () => Prefab("TextQuestion", Ui("Label", null, typeof(Text)), Ui("Input", null, typeof(InputField))));
-        EngineHost.RegisterPrefab("Prefabs/UI/QuestionPanel", () => Prefab("QuestionPanel", Ui("Label", null, typeof(Text))));
+        EngineHost.RegisterPrefab("Prefabs/UI/Question", () => Prefab("Question", new[] { Ui("Label", null, typeof(Text)), Ui("Toggles", null, typeof(ToggleGroup)) }));
+        EngineHost.RegisterPrefab("Prefabs/UI/ToggleButton", () => Prefab("ToggleButton", new[] { Ui("Answer", null, typeof(Text)), Ui("Option", null, typeof(Text)) }, typeof(Toggle)));
+        EngineHost.RegisterPrefab("Prefabs/UI/TextQuestion", () => Prefab("TextQuestion", new[] { Ui("Label", null, typeof(Text)), Ui("Input", null, typeof(InputField)) }));
+        EngineHost.RegisterPrefab("Prefabs/UI/QuestionPanel", () => Prefab("QuestionPanel", new[] { Ui("Label", null, typeof(Text)) }));
         foreach (string name in new[] { "Bambus", "CheckmarkGreen", "CheckmarkRed" })
         {
             EngineHost.RegisterPrefab("Prefabs/UI/" + name, () => Ui(name));
@@ -57,18 +57,13 @@ public static class Scenes
         return Make(name, parent, components.Prepend(typeof(RectTransform)).ToArray());
     }
 
-    static GameObject Prefab(string name, GameObject first, GameObject second, params Type[] components)
+    static GameObject Prefab(string name, GameObject[] children, params Type[] components)
     {
         GameObject root = Ui(name, null, components);
-        first.transform.SetParent(root.transform);
-        second.transform.SetParent(root.transform);
-        return root;
-    }
-
-    static GameObject Prefab(string name, GameObject child)
-    {
-        GameObject root = Ui(name);
-        child.transform.SetParent(root.transform);
+        foreach (GameObject child in children)
+        {
+            child.transform.SetParent(root.transform);
+        }
         return root;
     }
 

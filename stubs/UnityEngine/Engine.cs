@@ -230,33 +230,32 @@ namespace UnityEngine
             {
                 return;
             }
-            foreach (Component component in go.components.ToArray())
-            {
-                if (component is MonoBehaviour b)
-                {
-                    WakeOne(b);
-                }
-            }
+            WakeComponents(go);
             foreach (Transform child in go.transform.children.ToArray())
             {
                 Wake(child.gameObject);
             }
         }
 
+        /// <summary>After a scene is built or a prefab copied: the objects made since first, in creation order.</summary>
         static void WakeAll(int first)
         {
             foreach (GameObject go in objects.GetRange(first, objects.Count - first))
             {
-                if (!go.activeInHierarchy)
+                if (go.activeInHierarchy)
                 {
-                    continue;
+                    WakeComponents(go);
                 }
-                foreach (Component component in go.components.ToArray())
+            }
+        }
+
+        static void WakeComponents(GameObject go)
+        {
+            foreach (Component component in go.components.ToArray())
+            {
+                if (component is MonoBehaviour b)
                 {
-                    if (component is MonoBehaviour b)
-                    {
-                        WakeOne(b);
-                    }
+                    WakeOne(b);
                 }
             }
         }
