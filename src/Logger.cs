@@ -65,19 +65,11 @@ public class Logger : BaseLogger<string, string> {
 				// Multi word answer
 				SelectionQuestion selectionQuestion = question as SelectionQuestion;
 				string            selectionAnswer   = string.Empty;
-				if (selectionQuestion.SelectedAnswers.Count > 1) {
-					selectionAnswer += '"';
-				}
-
 				for (int i = 0; i < selectionQuestion.SelectedAnswers.Count; i++) {
 					selectionAnswer += selectionQuestion.SelectedAnswers[i].ToString();
 					if (i != selectionQuestion.SelectedAnswers.Count - 1) {
 						selectionAnswer += ',';
 					}
-				}
-
-				if (selectionQuestion.SelectedAnswers.Count > 1) {
-					selectionAnswer += '"';
 				}
 
 				Add(currentKey, selectionAnswer);
@@ -89,7 +81,7 @@ public class Logger : BaseLogger<string, string> {
 					Add(currentKey, string.Empty);
 				}
 				else {
-					Add(currentKey, '"' + textAnswer + '"');
+					Add(currentKey, textAnswer);
 				}
 			}
 

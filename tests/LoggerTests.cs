@@ -26,14 +26,16 @@ public class LoggerTests
         SelectionQuestion selection = new SelectionQuestion { Name = "Zeichen" };
         selection.Answers.AddRange(new[] { "A", "I", "U" });
         questionary.Questions.Add(selection);
-        questionary.Questions.Add(new TextQuestion { Required = false });
+        TextQuestion age = new TextQuestion { Required = false };
+        questionary.Questions.Add(age);
         Logger logger = new Logger("log.csv");
 
         logger.Add(questionary);
-        selection.SelectedAnswers.Add(2);
+        selection.SelectedAnswers.AddRange(new[] { 0, 2 });
+        age.Answer = "35";
         logger.Add(questionary);
         logger.WriteToFile();
 
-        Assert.Equal(new[] { "Q_Zeichen,Q_1", "\"2\"," }, File.ReadAllLines("log.csv"));
+        Assert.Equal(new[] { "Q_Zeichen,Q_1", "\"0,2\",\"35\"" }, File.ReadAllLines("log.csv"));
     }
 }
