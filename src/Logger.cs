@@ -77,12 +77,7 @@ public class Logger : BaseLogger<string, string> {
 			else if (question.GetType() == typeof(TextQuestion)) {
 				// Single entry
 				string             textAnswer   = (question as TextQuestion).Answer;
-				if (string.IsNullOrEmpty(textAnswer)) {
-					Add(currentKey, string.Empty);
-				}
-				else {
-					Add(currentKey, textAnswer);
-				}
+				Add(currentKey, textAnswer);
 			}
 
 			index++;
