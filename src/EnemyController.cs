@@ -135,7 +135,7 @@ public class EnemyController : MonoBehaviour
 
         if (enemyType == EnemyType.FIRSTENEMY)
         {
-            list.Add(new Hiramon.Hiragana("A", "ぁ"));
+            list.Add(new Hiramon.Hiragana("A", "あ"));
             list.Add(new Hiramon.Hiragana("I", "い"));
             list.Add(new Hiramon.Hiragana("U", "う"));
         }
@@ -147,7 +147,7 @@ public class EnemyController : MonoBehaviour
         }
         if (enemyType == EnemyType.THIRDENEMY)
         {
-            list.Add(new Hiramon.Hiragana("A", "ぁ"));
+            list.Add(new Hiramon.Hiragana("A", "あ"));
             list.Add(new Hiramon.Hiragana("I", "い"));
             list.Add(new Hiramon.Hiragana("U", "う"));
             list.Add(new Hiramon.Hiragana("E", "え"));

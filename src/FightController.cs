@@ -261,7 +261,7 @@ public class FightController : MonoBehaviour
     public Hiragana SelectRandomHiragana(Hiragana previous, List<Hiragana> availableHiraganas)
     {
         // Returns null for an empty list. With no previous symbol it takes any entry. Otherwise it
-        // draws again while the pick has the previous name and is not in usedFightHiraganas, then
+        // draws again while the pick has the previous name and another symbol is available, then
         // records the pick as previous and used.
         if (availableHiraganas.Count == 0)
         {
@@ -287,7 +287,7 @@ public class FightController : MonoBehaviour
             int num = Random.Range(0, availableHiraganas.Count);
             h = availableHiraganas[num];
         }
-        while (h.name == previousRandomHiragana.name && !usedFightHiraganas.Contains(h));
+        while (h.name == previousRandomHiragana.name && availableHiraganas.Count > 1);
         
         Hiragana ret = h;
         usedFightHiraganas.Add(h);

@@ -233,7 +233,7 @@ public class LearnController : MonoBehaviour
 
     public void LearnA()
     {
-        Learn(new Hiragana("A", "ぁ"));
+        Learn(new Hiragana("A", "あ"));
     }
 
     public void LearnI()

@@ -57,9 +57,9 @@ public class PlayerController : MonoBehaviour
     /// </summary>
     public void SetPlayerToPosition(Vector3 position)
     {
-        // The position is applied only if all three coordinates are non-zero; for example, (5, 0,
-        // 3) is ignored.
-        if (position.x != 0.0f && position.y != 0.0f && position.z != 0.0f)
+        // The position is applied unless all three coordinates are zero; for example, (5, 0, 3) is
+        // applied and (0, 0, 0) is ignored.
+        if (position.x != 0.0f || position.y != 0.0f || position.z != 0.0f)
         {
             transform.position = position;
         }

@@ -62,6 +62,10 @@ public class PlayerMovement : MonoBehaviour {
 			}
             
         }
+        else {
+            Animating(0, 0);
+			moving = false;
+		}
     }
 
     private void Move(float h, float v)

@@ -12,6 +12,6 @@ public class QuestionaryManager {
 	}
 
 	public Questionary GetQuestionary(string id) {
-		return questionaries[id];
+		return questionaries[id].Copy();
 	}
 }

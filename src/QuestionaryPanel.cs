@@ -93,7 +93,7 @@ public class QuestionaryPanel : MonoBehaviour {
 
 			// Set numbering of toggle buttons
 			toggle_button_label_answer.text = counter.ToString();
-			counter++;
+			counter += Math.Sign(question.Scale.Range.snd - question.Scale.Range.fst);
 			// Label toggle button with option text
 			bool buttonIsFirst = i == 0;
 			bool buttonIsLast = i == interval;

@@ -158,6 +158,7 @@ public class SceneManager : MonoBehaviour
     }
     private void OnLevelWasLoaded(int level)
     {
+        InitQController();
         if(level == 2)
         {
             this.introduction = GameObject.FindGameObjectWithTag("Introduction");
@@ -169,6 +170,7 @@ public class SceneManager : MonoBehaviour
     }
     private Vector3 MovePlayerOutOfEnemyDetection(Vector3 playerloc, Vector3 enemyloc, Vector3 enemydir, float distance)
     {
+        playerloc -= enemyloc;
         Vector3.OrthoNormalize(ref playerloc, ref enemydir);
 
         Debug.Log("othonormal: d>" + this.enemyLookDirection + ", p>" + playerloc);
@@ -184,6 +186,7 @@ public class SceneManager : MonoBehaviour
         { 
             return;
         }
+        this.totalMushroomsavailable = 0;
         foreach (Transform m in mushroomParent.transform)
         {
             this.totalMushroomsavailable++;

@@ -62,6 +62,8 @@ public class StudyStart : MonoBehaviour {
             {
                 this.button.GetComponent<Button>().interactable = true;
             }
+            else
+                this.button.GetComponent<Button>().interactable = false;
         }
         else
             this.button.GetComponent<Button>().interactable = false;

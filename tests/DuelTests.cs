@@ -71,6 +71,10 @@ public class DuelTests
             Assert.NotEqual(previous.name, next.name);
             previous = next;
         }
+        List<Hiramon.Hiragana> one = new List<Hiramon.Hiragana> { new Hiramon.Hiragana(previous.name, previous.symbol) };
+        System.Threading.Thread single = new System.Threading.Thread(() => fight.SelectRandomHiragana(previous, one)) { IsBackground = true };
+        single.Start();
+        Assert.True(single.Join(2000));
         enemy.enemyType = EnemyController.EnemyType.ANYENEMY;
         Assert.Null(fight.SelectRandomHiragana(previous, enemy.GetEnemyHiraganas()));
     }

@@ -63,5 +63,10 @@ public class QuestionaryTests
         Assert.Equal(4, ((OrdinalQuestion)answered.Questions[0]).SelectedAnswer);
         Assert.Equal(new[] { 0, 2 }, ((SelectionQuestion)answered.Questions[1]).SelectedAnswers);
         Assert.Equal(new[] { 1 }, ((SelectionQuestion)answered.Questions[2]).SelectedAnswers);
+
+        answered = null;
+        SceneManager.GetInstance().questionaryController.StartQuestionaryAndDo("Spiel1", questionary => answered = questionary);
+        Game.Run("frames 1", "click Button");
+        Assert.Null(answered);
     }
 }

@@ -11,6 +11,9 @@ public class RecognizerTests
 
         Assert.True(result.Ok());
         Assert.Equal("う", result.GetRecognition().hiragana.symbol);
+
+        result = new Hiramon.Recognizer(null).Recognize(new List<List<Vector2>> { Strokes.Template("A", -40) });
+        Assert.Equal("あ", result.GetRecognition().hiragana.symbol);
     }
 
     [Fact]

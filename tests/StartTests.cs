@@ -16,5 +16,8 @@ public class StartTests
 
         Assert.True(Game.Object("Player").transform.position.z > 2);
         Assert.False(Game.Object("Introduction").activeSelf);
+
+        Game.Run("send SceneManager LoadMainScene", "frames 40", "send SceneManager LoadCreditsScene");
+        Assert.Equal("2", Game.Log()["total_Mushrooms"]);
     }
 }

@@ -9,13 +9,15 @@ using Xunit;
 // Strokes made from the recognizer's own templates, scaled to screen pixels.
 static class Strokes
 {
-    public static List<Vector2> Template(string name)
+    /// <summary>The template, turned by the given degrees as a tilted drawing would be.</summary>
+    public static List<Vector2> Template(string name, double degrees = 0)
     {
         double[] data = new Hiramon.HiraganaData().data[name];
+        double cos = System.Math.Cos(degrees * System.Math.PI / 180), sin = System.Math.Sin(degrees * System.Math.PI / 180);
         List<Vector2> points = new List<Vector2>();
         for (int i = 0; i < data.Length; i += 2)
         {
-            points.Add(new Vector2((float)(512 + 300 * data[i]), (float)(384 + 300 * data[i + 1])));
+            points.Add(new Vector2((float)(512 + 300 * (cos * data[i] - sin * data[i + 1])), (float)(384 + 300 * (sin * data[i] + cos * data[i + 1]))));
         }
         return points;
     }

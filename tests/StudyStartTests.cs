@@ -12,7 +12,9 @@ public class StudyStartTests
         Game.Run("click NextButton", "type InputCode AB1");
         Assert.False(Game.Object("NextButton").GetComponent<Button>().interactable);
 
-        Game.Run("type InputCode ABC12", "type InputCode ABC123", "click NextButton");
+        Game.Run("type InputCode ABC12", "type InputCode ABC123");
+        Assert.False(Game.Object("NextButton").GetComponent<Button>().interactable);
+        Game.Run("click NextButton");
         Assert.Equal(StudyStart.StudyStartState.CODE, Game.Object("StudyStart").GetComponent<StudyStart>().studyStartState);
 
         Game.Run("type InputCode ABC12", "click NextButton");

@@ -74,7 +74,7 @@ namespace Hiramon {
 				                                       0.273659144005474      ,    -0.160658553576723      ,    0.273659144005474       ,    -0.160658553576723});
 		
 			this.symbol = new Dictionary<string,string> ();
-			this.symbol.Add ("A", "ぁ");
+			this.symbol.Add ("A", "あ");
 			this.symbol.Add ("I", "い");
 			this.symbol.Add ("U", "う");
 			this.symbol.Add ("E", "え");

@@ -53,7 +53,7 @@ namespace Hiramon {
             Debug.Log("Probability: " + Math.Round(determineProbability (min)) + "%");
 			Debug.Log("Distance: " + min);
             Hiragana result = new Hiragana(hiragana_name, hiraganas.symbol[hiragana_name]);
-            Recognition recognition = new Recognition(result, (float)min, true);
+            Recognition recognition = new Recognition(result, determineProbability(min), true);
             return new RecognitionResult(recognition);
         }
 

@@ -94,7 +94,7 @@ namespace Hiramon
             // sometimes we fall a rounding-error short of adding the last point, so add it if so
             if (newPoints.Count == n - 1)
             {
-                newPoints.Add(newPoints[newPoints.Count - 1]);
+                newPoints.Add(stroke[stroke.Count - 1]);
             }
 
             return newPoints;
@@ -177,7 +177,7 @@ namespace Hiramon
             for (int i = 0; i < user_input.Length; i += 2)
             {
                 a += (user_input[i] * template[i]) + (user_input[i + 1] * template[i + 1]);
-                b += (user_input[i] * template[i + 1]) + (user_input[i + 1] * template[i]);
+                b += (user_input[i] * template[i + 1]) - (user_input[i + 1] * template[i]);
             }
             double theta = System.Math.Atan(b / a);
             double tmp = (a * System.Math.Cos(theta)) + (b * System.Math.Sin(theta));
