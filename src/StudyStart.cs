@@ -58,12 +58,7 @@ public class StudyStart : MonoBehaviour {
         int len = this.inputcode.GetComponent<InputField>().text.Length;
         if (len > 4)
         {
-            if (IsValid(this.inputcode.GetComponent<InputField>().text))
-            {
-                this.button.GetComponent<Button>().interactable = true;
-            }
-            else
-                this.button.GetComponent<Button>().interactable = false;
+            this.button.GetComponent<Button>().interactable = IsValid(this.inputcode.GetComponent<InputField>().text);
         }
         else
             this.button.GetComponent<Button>().interactable = false;
