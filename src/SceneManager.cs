@@ -128,7 +128,6 @@ public class SceneManager : MonoBehaviour
         currentScene = Scene.world;
         Application.LoadLevel("world");
         StartCoroutine(LoadingWait());
-        InitQController();
         if(Time.timeScale != 1)
         {
             Time.timeScale = 1;
@@ -140,7 +139,6 @@ public class SceneManager : MonoBehaviour
         InsertTimeStamp("BeginneMitEinleitungsFrageboegen");
         currentScene = Scene.introduction;
         Application.LoadLevel("introduction");
-        InitQController();
     }
     private IEnumerator LoadingWait()
     {
