@@ -84,7 +84,7 @@ public class FightController : MonoBehaviour
         {
             // Unscaled time is used, so the countdown runs at real speed whatever Time.timeScale
             // is.
-            drawTimer = drawTimer - (float)Time.unscaledDeltaTime;
+            drawTimer = drawTimer - Time.unscaledDeltaTime;
 
             if (drawTimer > 0.0f)
             {
@@ -289,10 +289,9 @@ public class FightController : MonoBehaviour
         }
         while (h.name == previousRandomHiragana.name && availableHiraganas.Count > 1);
         
-        Hiragana ret = h;
         usedFightHiraganas.Add(h);
         previousRandomHiragana = h;
-        return ret;
+        return h;
     }
 
     void StartTimer()

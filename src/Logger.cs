@@ -76,8 +76,7 @@ public class Logger : BaseLogger<string, string> {
 			}
 			else if (question.GetType() == typeof(TextQuestion)) {
 				// Single entry
-				string             textAnswer   = (question as TextQuestion).Answer;
-				Add(currentKey, textAnswer);
+				Add(currentKey, (question as TextQuestion).Answer);
 			}
 
 			index++;
