@@ -87,8 +87,8 @@ public class UIFightManager : MonoBehaviour
             }
             tempListPlayer.ForEach(item => Destroy(item));
         }
-        this.playerHealthPanel.GetComponent<RectTransform>().sizeDelta = new Vector2(imagesize * (SETTINGS.PLAYERMAXHEALTH - 0), 50);
-        this.enemyHealthPanel.GetComponent<RectTransform>().sizeDelta = new Vector2(imagesize * (SETTINGS.ENEMYMAXHEALTH - 0), 50);
+        this.playerHealthPanel.GetComponent<RectTransform>().sizeDelta = new Vector2(imagesize * SETTINGS.PLAYERMAXHEALTH, 50);
+        this.enemyHealthPanel.GetComponent<RectTransform>().sizeDelta = new Vector2(imagesize * SETTINGS.ENEMYMAXHEALTH, 50);
 
         for (int i = 0; i < SETTINGS.PLAYERMAXHEALTH; i++)
         { 
