@@ -157,7 +157,7 @@ public class SceneManager : MonoBehaviour
     private void OnLevelWasLoaded(int level)
     {
         InitQController();
-        if(level == 2)
+        if(level == (int)Scene.world)
         {
             this.introduction = GameObject.FindGameObjectWithTag("Introduction");
             this.IntroductionAnimator = GameObject.FindGameObjectWithTag("Introduction").GetComponent<Animator>();
