@@ -74,15 +74,15 @@ public class QuestionaryPanel : MonoBehaviour {
 		questionPanels.Add(newQuestion);
 	}
 	private void AddQuestion(OrdinalQuestion question) {
-		GameObject newQuestion1 = (GameObject)Instantiate(Resources.Load("Prefabs/UI/Question"));
+		GameObject newQuestion = (GameObject)Instantiate(Resources.Load("Prefabs/UI/Question"));
 
 		// Set question text
-		newQuestion1.GetComponentInChildren<Text>().text = question.Text;
+		newQuestion.GetComponentInChildren<Text>().text = question.Text;
 		if (!question.Required) {
-			newQuestion1.GetComponentInChildren<Text>().text += " (optional)";
+			newQuestion.GetComponentInChildren<Text>().text += " (optional)";
 		}
 		// Load toggle buttons in question
-		GameObject question_toggles = newQuestion1.GetComponentsInChildren<Transform>()[2].gameObject;
+		GameObject question_toggles = newQuestion.GetComponentsInChildren<Transform>()[2].gameObject;
 
 		int interval = Math.Abs(question.Scale.Range.fst - question.Scale.Range.snd);
 		int counter = question.Scale.Range.fst;
@@ -122,18 +122,18 @@ public class QuestionaryPanel : MonoBehaviour {
 
 			toggle_button.transform.SetParent(question_toggles.transform);
 		}
-		newQuestion1.transform.SetParent(questionsContainer.transform);
+		newQuestion.transform.SetParent(questionsContainer.transform);
 
-		questionPanels.Add(newQuestion1);
+		questionPanels.Add(newQuestion);
 	}
 
 	private void AddQuestion(SelectionQuestion question) {
-		GameObject newQuestion1 = (GameObject)Instantiate(Resources.Load("Prefabs/UI/Question"));
-		newQuestion1.GetComponentInChildren<Text>().text = question.Text;
+		GameObject newQuestion = (GameObject)Instantiate(Resources.Load("Prefabs/UI/Question"));
+		newQuestion.GetComponentInChildren<Text>().text = question.Text;
 		if (!question.Required) {
-			newQuestion1.GetComponentInChildren<Text>().text += " (optional)";
+			newQuestion.GetComponentInChildren<Text>().text += " (optional)";
 		}
-		GameObject question_toggles = newQuestion1.GetComponentsInChildren<Transform>()[2].gameObject;
+		GameObject question_toggles = newQuestion.GetComponentsInChildren<Transform>()[2].gameObject;
 		foreach (string answer in question.Answers) {
 			GameObject toggle_button = (GameObject)Instantiate(Resources.Load("Prefabs/UI/ToggleButton"));
 			Text toggle_button_label_answer = toggle_button.GetComponentsInChildren<Text>()[0];
@@ -151,27 +151,27 @@ public class QuestionaryPanel : MonoBehaviour {
 
 			toggle_button.transform.SetParent(question_toggles.transform);
 		}
-		newQuestion1.transform.SetParent(questionsContainer.transform);
+		newQuestion.transform.SetParent(questionsContainer.transform);
 
-		questionPanels.Add(newQuestion1);
+		questionPanels.Add(newQuestion);
 	}
 
 	private void AddQuestion(TextQuestion question) {
-		GameObject newQuestion1 = (GameObject)Instantiate(Resources.Load("Prefabs/UI/TextQuestion"));
-		newQuestion1.GetComponentInChildren<Text>().text = question.Text;
+		GameObject newQuestion = (GameObject)Instantiate(Resources.Load("Prefabs/UI/TextQuestion"));
+		newQuestion.GetComponentInChildren<Text>().text = question.Text;
 		if (!question.Required) {
-			newQuestion1.GetComponentInChildren<Text>().text += " (optional)";
+			newQuestion.GetComponentInChildren<Text>().text += " (optional)";
 		}
-		InputField input_field = newQuestion1.GetComponentInChildren<InputField>();
+		InputField input_field = newQuestion.GetComponentInChildren<InputField>();
 		input_field.onValueChange.AddListener((string str) => OnChange(question, input_field));
 
 		// set input type for text field
 		if (question.constraint == TextConstraint.Numbers) {
 			input_field.contentType = InputField.ContentType.DecimalNumber;
 		}
-		newQuestion1.transform.SetParent(questionsContainer.transform);
+		newQuestion.transform.SetParent(questionsContainer.transform);
 
-		questionPanels.Add(newQuestion1);
+		questionPanels.Add(newQuestion);
 	}
 
 	public void OnChange(bool isOn, OrdinalQuestion question, GameObject toggle_button) {
