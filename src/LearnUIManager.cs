@@ -53,11 +53,11 @@ public class LearnUIManager : MonoBehaviour
     }
     public void RemoveCheckmarkPrefabs()
     {
-        Transform childem = checkPanel.transform;
+        Transform checkPanelTransform = checkPanel.transform;
         if (checkPanel != null)
         {
             List<GameObject> tempList = new List<GameObject>();
-            foreach (Transform child in childem)
+            foreach (Transform child in checkPanelTransform)
             {
                 tempList.Add(child.gameObject);
             }
